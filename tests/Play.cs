@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The tests share the engine's static state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the start with the same typed commands a player uses, from a clean save and no ads.
+public abstract class Play
+{
+	protected Play()
+	{
+		PlayerPrefs.DeleteAll();
+		Environment.SetEnvironmentVariable("ADS_RESULT", null);
+	}
+
+	// Starts the game at the splash and runs the commands; returns what they print.
+	protected static string start(params string[] commands)
+	{
+		return run(Program.start, commands);
+	}
+
+	protected static string run(params string[] commands)
+	{
+		return run(() => { }, commands);
+	}
+
+	static string run(Action first, string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			first();
+			foreach (string c in commands)
+			{
+				Program.command(c);
+			}
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+}
