@@ -27,6 +27,7 @@ public static class Program
 	public static void start()
 	{
 		Engine.scenes["splash"] = Scenes.splash;
+		Engine.scenes["mainmenu"] = Scenes.mainmenu;
 		running = true;
 		Application.quitting -= stop;
 		Application.quitting += stop;

@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Drives the start with the same typed commands a player uses, from a clean save and no ads.
-public abstract class Play
+public abstract partial class Play
 {
 	protected Play()
 	{
@@ -44,5 +44,14 @@ public abstract class Play
 			Console.SetOut(console);
 		}
 		return output.ToString();
+	}
+}
+
+public abstract partial class Play
+{
+	// Whether an object of that name is active in the hierarchy.
+	protected static bool shown(string name)
+	{
+		return GameObject.Find(name) != null;
 	}
 }
