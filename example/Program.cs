@@ -28,6 +28,10 @@ public static class Program
 	{
 		Engine.scenes["splash"] = Scenes.splash;
 		Engine.scenes["mainmenu"] = Scenes.mainmenu;
+		for (int i = 1; i <= 4; i++)
+		{
+			Engine.scenes["gameplay" + i] = Scenes.gameplay;
+		}
 		running = true;
 		Application.quitting -= stop;
 		Application.quitting += stop;

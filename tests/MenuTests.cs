@@ -98,6 +98,8 @@ public class MenuTests : Play
 		run("click settings", "click musicoff");
 		Assert.False(GameObject.Find("musicBg").GetComponent<AudioSource>().mute);
 		Assert.Equal(0, PlayerPrefs.GetInt(PP.musicPreference));
+		run("click settingsclose", "click play", "click 1", "click modeplay", "click levelplay");
+		Assert.Equal(0, AudioListener.volume);
 	}
 
 	[Fact]

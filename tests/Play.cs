@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -53,5 +54,33 @@ public abstract partial class Play
 	protected static bool shown(string name)
 	{
 		return GameObject.Find(name) != null;
+	}
+}
+
+public abstract partial class Play
+{
+	// From the menu to a level of mode 1, unlocked up to it, then the commands.
+	protected static string play(int level, params string[] commands)
+	{
+		PlayerPrefs.SetInt(PP.unlockedLevelsPreference, Math.Max(level, PlayerPrefs.GetInt(PP.unlockedLevelsPreference)));
+		start("wait 2", "click play", "click 1", "click modeplay", "click " + level, "click levelplay");
+		return run(commands);
+	}
+
+	// Headshots on the oldest zombies, a step apart.
+	protected static string[] kills(int n)
+	{
+		List<string> commands = new List<string>();
+		for (int i = 0; i < n; i++)
+		{
+			commands.Add("send Head headShotDetected");
+			commands.Add("wait 0.02");
+		}
+		return commands.ToArray();
+	}
+
+	protected static LevelController level()
+	{
+		return GameObject.Find("GC").GetComponent<gamecontroller>().currentLevel.GetComponent<LevelController>();
 	}
 }

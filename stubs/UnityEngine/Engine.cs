@@ -169,6 +169,7 @@ namespace UnityEngine
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copied = copy(original, map);
+			copied.name += "(Clone)";
 			foreach (Object o in map.Values)
 			{
 				if (o is MonoBehaviour)
