@@ -319,8 +319,8 @@ public class LevelController : MonoBehaviour
 			}
 		}
 
-		// Static totals persist across scenes; gamecontroller.Start resets the kill and headshot
-		// counts per level.
+		// Static totals persist across scenes; gamecontroller.Start resets the kill, headshot and
+		// score counts per level.
 		gamecontroller.totalZombiesKilled += 1;
 		gamecontroller.ScoreCounter += scorePerZombieThisLevel;
 

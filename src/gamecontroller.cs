@@ -66,6 +66,7 @@ public class gamecontroller : MonoBehaviour
 	{
 		headShotCounter = 0;
 		totalZombiesKilled = 0;
+		ScoreCounter = 0;
 		addsObject = GameObject.FindGameObjectWithTag ("ads");
 		Time.timeScale = 1;
 		// A stored sound preference of 1 means muted.
@@ -152,13 +153,13 @@ public class gamecontroller : MonoBehaviour
 	private void settingLevelLockingUnlockingPreference()
 	{
 		// Global level index is (mode-1)*4 + level, e.g. mode 2 level 3 gives 7; only beating the
-		// highest unlocked level unlocks the next, up to 15.
+		// highest unlocked level unlocks the next, up to 16.
 		int f = mainmenucontroller.selectedMode;
 		f = (f - 1) * 4;
 		int currentPlayingLevel = f + mainmenucontroller.selectedLevel;
 		if (currentPlayingLevel == PlayerPrefs.GetInt (PP.unlockedLevelsPreference)) 
 		{
-			if (PlayerPrefs.GetInt (PP.unlockedLevelsPreference) < 15)
+			if (PlayerPrefs.GetInt (PP.unlockedLevelsPreference) < 16)
 			{
 				PlayerPrefs.SetInt (PP.unlockedLevelsPreference, PlayerPrefs.GetInt (PP.unlockedLevelsPreference) + 1);	
 			} 
@@ -240,8 +241,8 @@ public class gamecontroller : MonoBehaviour
 	public void spinningScore()
 	{
 		countAudio.PlayOneShot (countClip);
-		// All four texts count up together in steps of 5 every 0.05s and each stops at its target,
-		// so a shown value can pass its target by up to 4.
+		// All four texts count up together in steps of 5 every 0.05s and each stops on its own
+		// value.
 		scoreSpinningCounter += 5;
 		if (textcondition [0] == 1) 
 		{
@@ -249,6 +250,7 @@ public class gamecontroller : MonoBehaviour
 			if (scoreSpinningCounter >= bonusCash) 
 			{
 				textcondition [0] = 2;
+				bonusText.text = bonusCash.ToString ();
 			}
 		}
 		if (textcondition [1] == 1)
@@ -257,6 +259,7 @@ public class gamecontroller : MonoBehaviour
 			if (scoreSpinningCounter >= ScoreCounter)
 			{
 				textcondition [1] = 2;
+				cashEarnedText.text = ScoreCounter.ToString ();
 			}
 		}
 		if (textcondition [2] == 1) 
@@ -265,6 +268,7 @@ public class gamecontroller : MonoBehaviour
 			if (scoreSpinningCounter >= headShotCounter) 
 			{
 				textcondition [2] = 2;
+				headShotsText.text = headShotCounter.ToString ();
 			}
 		}
 		if (textcondition [3] == 1)
@@ -273,6 +277,7 @@ public class gamecontroller : MonoBehaviour
 			if (scoreSpinningCounter >= totalScoreCounter) 
 			{
 				textcondition [3] = 2;
+				totalCashText.text = totalScoreCounter.ToString ();
 			}
 		}
 		if (textcondition [0] == 2 && textcondition [1] == 2 && textcondition [2] == 2 && textcondition [3] == 2) 

@@ -222,7 +222,8 @@ public class mainmenucontroller : MonoBehaviour {
 				levelsButton[i].transform.FindChild("Text").gameObject.SetActive(true);
 			}
 		}
-		// Selecting a mode resets the shown level and the arrow to the first button.
+		// Selecting a mode selects its first level, with its text and arrow.
+		selectedLevel = 1;
 		selectedLevelText.text = "1";
 		hidinglevelsArrows ();
 		levelsButton [0].transform.FindChild ("arrow").gameObject.SetActive (true);
@@ -302,6 +303,7 @@ public class mainmenucontroller : MonoBehaviour {
 			lockGameObject.SetActive (false);
 			buyButton.SetActive (false);
 			equppedButton.SetActive (true);
+			finalSelectedGun = selectedGun;
 			updateText ();
 		}
 		else

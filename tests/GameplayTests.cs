@@ -96,9 +96,14 @@ public class GameplayTests : Play
 		Assert.False(shown("winPanel"));
 		Assert.Contains("ad video Finished", run("wait 2"));
 		Assert.True(shown("winPanel"));
-		Assert.Contains("bonusText text=100", run("wait 2", "show"));
+		Assert.Contains("headShotsText text=3\nCF2-Panel/winPanel/cashEarnedText text=30\nCF2-Panel/winPanel/bonusText text=100\n"
+			+ "CF2-Panel/winPanel/totalCashText text=130", run("wait 2", "show"));
 		Assert.Equal(2, PlayerPrefs.GetInt(PP.unlockedLevelsPreference));
-		Assert.Equal(20 + gamecontroller.ScoreCounter + 100, PlayerPrefs.GetInt(PP.totalCashPreference));
+		Assert.Equal(150, PlayerPrefs.GetInt(PP.totalCashPreference));
+		PlayerPrefs.SetInt(PP.unlockedLevelsPreference, 15);
+		start("wait 2", "click play", "click 4", "click modeplay", "click 3", "click levelplay");
+		run(new[] { "wait 7.1" }.Concat(kills(2)).ToArray());
+		Assert.Equal(16, PlayerPrefs.GetInt(PP.unlockedLevelsPreference));
 	}
 
 	[Fact]

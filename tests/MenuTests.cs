@@ -61,7 +61,7 @@ public class MenuTests : Play
 		start("wait 2", "click play", "click 1", "click modeplay", "click 2");
 		Assert.Equal(2, mainmenucontroller.selectedLevel);
 		Assert.Contains("scene gameplay2", run("click levelsback", "click 2", "click modeplay", "click levelplay"));
-		Assert.Equal(2, mainmenucontroller.selectedMode);
+		Assert.Equal(new[] { 2, 1 }, new[] { mainmenucontroller.selectedMode, mainmenucontroller.selectedLevel });
 	}
 
 	[Fact]
@@ -114,9 +114,9 @@ public class MenuTests : Play
 		PlayerPrefs.SetInt(PP.totalCashPreference, 800);
 		Assert.Contains("cashText text=500", run("click buyButton", "show"));
 		Assert.True(shown("equppedButton") && !shown("buyButton") && !shown("lockGameObject"));
+		Assert.Equal(3, mainmenucontroller.finalSelectedGun);
 		start("wait 2", "click store", "click 3");
 		Assert.True(shown("equppedButton"));
-		Assert.Equal(3, mainmenucontroller.finalSelectedGun);
 	}
 
 	[Fact]
