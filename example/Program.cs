@@ -70,10 +70,11 @@ public static class Program
 			break;
 		case "send":
 			int last = rest.LastIndexOf(' ');
-			GameObject target = last < 0 ? null : GameObject.Find(rest.Substring(0, last));
+			string name = last < 0 ? rest : rest.Substring(0, last);
+			GameObject target = last < 0 ? null : GameObject.Find(name);
 			if (target == null)
 			{
-				Console.WriteLine("no object " + (last < 0 ? rest : rest.Substring(0, last)));
+				Console.WriteLine("no object " + name);
 				break;
 			}
 			target.SendMessage(rest.Substring(last + 1));

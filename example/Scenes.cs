@@ -35,10 +35,7 @@ public static partial class Scenes
 	{
 		make("splash", null).AddComponent<Splash>();
 	}
-}
 
-public static partial class Scenes
-{
 	// The two messages hide themselves once shown.
 	static GameObject message(string name, GameObject parent)
 	{

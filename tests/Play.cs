@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Drives the start with the same typed commands a player uses, from a clean save and no ads.
-public abstract partial class Play
+public abstract class Play
 {
 	protected Play()
 	{
@@ -46,19 +46,13 @@ public abstract partial class Play
 		}
 		return output.ToString();
 	}
-}
 
-public abstract partial class Play
-{
 	// Whether an object of that name is active in the hierarchy.
 	protected static bool shown(string name)
 	{
 		return GameObject.Find(name) != null;
 	}
-}
 
-public abstract partial class Play
-{
 	// From the menu to a level of mode 1, unlocked up to it, then the commands.
 	protected static string play(int level, params string[] commands)
 	{
