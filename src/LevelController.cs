@@ -109,9 +109,9 @@ public class LevelController : MonoBehaviour
 		}
 		if (wavesOfZombies) 
 		{
-			// Wave target counts every regular zombie plus bosses, e.g. 3 waves of 5 with 2 bosses
-			// gives 17; reaching it without the mission met means a loss.
-			totalZombiesToKill = noOfZombiesPerwave * noOfWaves + noOfBossZombiesToSpawn;
+			// Wave target counts every regular zombie plus bosses when they are used, e.g. 3 waves
+			// of 5 with 2 bosses gives 17; reaching it without the mission met means a loss.
+			totalZombiesToKill = noOfZombiesPerwave * noOfWaves + (useBossZombie ? noOfBossZombiesToSpawn : 0);
 			customStartingFunc();
 		}
 		timerBG = GameObject.FindGameObjectWithTag ("TT");

@@ -172,11 +172,11 @@ public class gamecontroller : MonoBehaviour
 	}
 	public void ShowLoseWinPanel()
 	{
-		// Pause and mute happen on every call, even when a result was already shown.
-		Time.timeScale = 0;
-		AudioListener.volume = 0;
+		// Pause and mute happen only with the first result, so a pending win panel still opens.
 		if (!winLose)
 		{   
+			Time.timeScale = 0;
+			AudioListener.volume = 0;
 			addsObject.GetComponent<adsMgr> ().showUnityAddMob ();
 			winLose = true;
 			losePanel.SetActive (true);	

@@ -92,7 +92,7 @@ public class GameplayTests : Play
 	{
 		Environment.SetEnvironmentVariable("ADS_RESULT", "Finished");
 		PlayerPrefs.SetInt(PP.totalCashPreference, 20);
-		play(1, new[] { "wait 8.1" }.Concat(kills(3)).ToArray());
+		play(1, new[] { "wait 8.1" }.Concat(kills(3)).Append("send GC ShowLoseWinPanel").ToArray());
 		Assert.False(shown("winPanel"));
 		Assert.Contains("ad video Finished", run("wait 2"));
 		Assert.True(shown("winPanel"));
