@@ -51,7 +51,7 @@ public class LevelController : MonoBehaviour
 	//Setting of boss zombie insialization in level
 	public float bossZombieHealth;
 	public int noOfBossZombiesToSpawn;
-	private int nobzs;//to track how many boss zombies we have to deal with in same level
+	private int bossZombiesLeftToSpawn;//to track how many boss zombies we have to deal with in same level
 	public GameObject zombieToSpawn;
 	public GameObject spawnedZombie;
 
@@ -84,7 +84,7 @@ public class LevelController : MonoBehaviour
 	public int policeKills;
 	public int patientKills;
 
-	private GameObject G;
+	private GameObject spawnedBossZombie;
 	private int now = 1;
 	public int generatedZombieCounter = 1;
 	public int insPointsCounter = 1;//to generate zombie at different points
@@ -104,7 +104,7 @@ public class LevelController : MonoBehaviour
 		// Boss spawning reads wavesPoints, which the waves or timer branch fills below; its first
 		// call at 1s falls after Start has finished, so the array is set by then.
 		if (useBossZombie) {
-			nobzs = noOfBossZombiesToSpawn;
+			bossZombiesLeftToSpawn = noOfBossZombiesToSpawn;
 			InvokeRepeating ("generatingBossZombies", 1f, 2f);
 		}
 		if (wavesOfZombies) 
@@ -208,16 +208,17 @@ public class LevelController : MonoBehaviour
 		InvokeRepeating ("generatingStartingZombies", 5f, zombieInsDelayTime);
 	}
 	/// <summary>
-	/// Spawns one boss every 2 seconds until nobzs reaches zero, then stops its own repeat.
+	/// Spawns one boss every 2 seconds until bossZombiesLeftToSpawn reaches zero, then stops its own
+	/// repeat.
 	/// </summary>
 	private void generatingBossZombies()
 	{
-		if (nobzs > 0) 
+		if (bossZombiesLeftToSpawn > 0) 
 		{
-			G = Instantiate (bossZombie, wavesPoints [insPointsCounter].transform.position, Quaternion.identity) as GameObject;
-			G.gameObject.GetComponent<CharacterDamage> ().hitPoints = bossZombieHealth;
-			G.gameObject.GetComponent<AI> ().huntPlayer = true;
-			nobzs--;
+			spawnedBossZombie = Instantiate (bossZombie, wavesPoints [insPointsCounter].transform.position, Quaternion.identity);
+			spawnedBossZombie.gameObject.GetComponent<CharacterDamage> ().hitPoints = bossZombieHealth;
+			spawnedBossZombie.gameObject.GetComponent<AI> ().huntPlayer = true;
+			bossZombiesLeftToSpawn--;
 		}
 		else
 		{
@@ -231,7 +232,7 @@ public class LevelController : MonoBehaviour
 	private void generatingTimerMissionZombies()
 	{
 		generateRandomZombieNumber = UnityEngine.Random.Range (0, selectedZombies.Length);
-		spawnedZombie = Instantiate (selectedZombies [generateRandomZombieNumber], wavesPoints [insPointsCounter].transform.position, Quaternion.identity) as GameObject;
+		spawnedZombie = Instantiate (selectedZombies [generateRandomZombieNumber], wavesPoints [insPointsCounter].transform.position, Quaternion.identity);
 		spawnedZombie.gameObject.GetComponent<CharacterDamage> ().hitPoints = zombieHealth;
 		spawnedZombie.gameObject.GetComponent<AI> ().huntPlayer = true;
 		generatedZombieCounter++;
@@ -276,7 +277,7 @@ public class LevelController : MonoBehaviour
 		else 
 		{
 				generateRandomZombieNumber = UnityEngine.Random.Range (0, selectedZombies.Length);
-				spawnedZombie = Instantiate (selectedZombies [generateRandomZombieNumber], wavesPoints [insPointsCounter].transform.position, Quaternion.identity) as GameObject;
+				spawnedZombie = Instantiate (selectedZombies [generateRandomZombieNumber], wavesPoints [insPointsCounter].transform.position, Quaternion.identity);
 				spawnedZombie.gameObject.GetComponent<CharacterDamage> ().hitPoints = zombieHealth;
 				spawnedZombie.gameObject.GetComponent<AI> ().huntPlayer = true;
 				generatedZombieCounter++;
@@ -394,12 +395,12 @@ public class LevelController : MonoBehaviour
 	/// </summary>
 	private bool checkMission()
 	{
-		bool temp = true;
+		bool missionComplete = true;
 		gameController.GetComponent<gamecontroller> ().killedZombiesText.text = killedZombies.ToString();
 		if (simpleKills >  killedZombies) {
 			if (simpleKills != 0) 
 			{
-				temp =  false;
+				missionComplete = false;
 			}
 		}
 		gameController.GetComponent<gamecontroller>().HeadshotText.text = gamecontroller.headShotCounter.ToString ();
@@ -407,7 +408,7 @@ public class LevelController : MonoBehaviour
 		{
 			if (headshotKills != 0)
 			{
-				temp =  false;
+				missionComplete = false;
 			}
 		}
 		gameController.GetComponent<gamecontroller>().baldZombieCountText.text = baldZombieCount.ToString();
@@ -415,7 +416,7 @@ public class LevelController : MonoBehaviour
 		{
 			if (balledKills != 0)
 			{
-				temp = false;
+				missionComplete = false;
 			}
 		}
 		gameController.GetComponent<gamecontroller>().mechanicZombieCountText.text = mechanicZombieCount.ToString();
@@ -423,7 +424,7 @@ public class LevelController : MonoBehaviour
 		{
 			if (machanicKills != 0) 
 			{
-				temp = false;
+				missionComplete = false;
 			}
 		}
 		gameController.GetComponent<gamecontroller>().policeZombieCountText.text = policeZombieCount.ToString();
@@ -431,16 +432,16 @@ public class LevelController : MonoBehaviour
 		{
 			if (policeKills != 0) 
 			{
-				temp =  false;
+				missionComplete = false;
 			}
 		}
 		gameController.GetComponent<gamecontroller>().PatientZombieCountText.text = PatientZombieCount.ToString();
 		if (patientKills > PatientZombieCount)
 		{
 			if (patientKills != 0) {
-				temp =  false;
+				missionComplete = false;
 			}
 		}
-		return temp;
+		return missionComplete;
 	}
 }
