@@ -158,16 +158,16 @@ public class mainmenucontroller : MonoBehaviour {
 	}
 	void hidingmodesArrows()
 	{
-		foreach(GameObject arrowss in modeButtons)
+		foreach(GameObject button in modeButtons)
 		{
-			arrowss.gameObject.transform.FindChild("arrow").gameObject.SetActive(false); 
+			button.gameObject.transform.FindChild("arrow").gameObject.SetActive(false); 
 		}
 	}
 	void hidinglevelsArrows()
 	{
-		foreach(GameObject arrowss in levelsButton)
+		foreach(GameObject button in levelsButton)
 		{
-			arrowss.gameObject.transform.FindChild("arrow").gameObject.SetActive(false); 
+			button.gameObject.transform.FindChild("arrow").gameObject.SetActive(false); 
 		}
 	}
 	public void modesButtonClick(Button B)
@@ -248,20 +248,20 @@ public class mainmenucontroller : MonoBehaviour {
 	public void gunsStoreButtonClick(Button B)
 	{
 		playButtonClickSound ();
-		PlayerPrefs.SetInt("UnlockWeaponNo1",1);
-		PlayerPrefs.SetInt("UnlockWeaponNo2",1);
+		PlayerPrefs.SetInt(PP.weaponslockingunlocking + "1",1);
+		PlayerPrefs.SetInt(PP.weaponslockingunlocking + "2",1);
 		selectedGun = Convert.ToInt32 (B.name);
 		// The highlight frame and animation are cleared on all guns, then turned on only for the
 		// clicked button's parent.
-		foreach (GameObject bb in gunsButtons) 
+		foreach (GameObject gunButton in gunsButtons) 
 		{
-			bb.transform.parent.gameObject.GetComponent<Image>().enabled=false;
-			bb.transform.parent.gameObject.GetComponent<Animator>().enabled=false;
+			gunButton.transform.parent.gameObject.GetComponent<Image>().enabled=false;
+			gunButton.transform.parent.gameObject.GetComponent<Animator>().enabled=false;
 		}
-		foreach (GameObject gg in gunProperties) {
-			gg.SetActive(false);}
-		foreach (GameObject ff in gunsGameObjects) {
-			ff.SetActive(false);}
+		foreach (GameObject gunProperty in gunProperties) {
+			gunProperty.SetActive(false);}
+		foreach (GameObject gun in gunsGameObjects) {
+			gun.SetActive(false);}
 
 		gunsGameObjects[selectedGun-1].SetActive (true);
 		gunProperties [selectedGun - 1].SetActive (true);
@@ -286,13 +286,13 @@ public class mainmenucontroller : MonoBehaviour {
 	public void butButtonClick()
 	{
 		playButtonClickSound ();
-		int cashs = PlayerPrefs.GetInt (PP.totalCashPreference);
+		int cash = PlayerPrefs.GetInt (PP.totalCashPreference);
 		// A purchase succeeds when the price is at most the current cash. For example, price 500
 		// with 800 cash leaves 300.
-		if (prices [selectedGun - 1] <=cashs )
+		if (prices [selectedGun - 1] <=cash )
 		{
-			cashs -=prices[selectedGun-1];
-			PlayerPrefs.SetInt (PP.totalCashPreference, cashs);
+			cash -=prices[selectedGun-1];
+			PlayerPrefs.SetInt (PP.totalCashPreference, cash);
 			if(selectedGun==9)
 			{
 				PlayerPrefs.SetInt (PP.weaponslockingunlocking + "11", 1);
