@@ -154,9 +154,7 @@ public class gamecontroller : MonoBehaviour
 	{
 		// Global level index is (mode-1)*4 + level, e.g. mode 2 level 3 gives 7; only beating the
 		// highest unlocked level unlocks the next, up to 16.
-		int f = mainmenucontroller.selectedMode;
-		f = (f - 1) * 4;
-		int currentPlayingLevel = f + mainmenucontroller.selectedLevel;
+		int currentPlayingLevel = (mainmenucontroller.selectedMode - 1) * 4 + mainmenucontroller.selectedLevel;
 		if (currentPlayingLevel == PlayerPrefs.GetInt (PP.unlockedLevelsPreference)) 
 		{
 			if (PlayerPrefs.GetInt (PP.unlockedLevelsPreference) < 16)

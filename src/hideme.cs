@@ -8,7 +8,7 @@ public class hideme : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		InvokeRepeating ("destroyText", 0.8f,time);
+		InvokeRepeating ("hideText", 0.8f,time);
 	}
 	
 	// Update is called once per frame
@@ -16,7 +16,7 @@ public class hideme : MonoBehaviour {
 	{
 
 	}
-	void destroyText()
+	void hideText()
 	{
 		gameObject.SetActive (false);
 	}
